@@ -16,10 +16,10 @@ public class dialogtrig : MonoBehaviour
     /// <summary>
     /// Hides frog, shows girl and teleports the player to tppoint.
     /// </summary>
-    private void OnTriggerEnter(Collider bla)
+    private void OnTriggerEnter(Collider other)
     {
 
-        if (bla.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             frog.gameObject.SetActive(false);
@@ -35,9 +35,9 @@ public class dialogtrig : MonoBehaviour
     /// <summary>
     /// Leaving shows frog again, but girl stays visible.
     /// </summary>
-    private void OnTriggerExit(Collider bla)
+    private void OnTriggerExit(Collider other)
     {
-        if (bla.CompareTag("frog"))
+        if (other.CompareTag("frog"))
         { 
             frog.gameObject.SetActive(true);
         }

@@ -21,10 +21,10 @@ public class diatrig2 : MonoBehaviour
     /// Leaves the building area: switches back to camera1, hides the hands and girl, shows frog,
     /// teleports the player and stops the music.
     /// </summary>
-    private void OnTriggerEnter(Collider bla)
+    private void OnTriggerEnter(Collider other)
     {
 
-        if (bla.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             froghands.gameObject.SetActive(false);

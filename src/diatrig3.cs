@@ -16,10 +16,10 @@ public class diatrig3 : MonoBehaviour
     /// <summary>
     /// Hides both frog and girl, then teleports. Nothing in this script turns them back on.
     /// </summary>
-    private void OnTriggerEnter(Collider ba)
+    private void OnTriggerEnter(Collider other)
     {
 
-        if (ba.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             frog.gameObject.SetActive(false);

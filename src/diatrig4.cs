@@ -21,10 +21,10 @@ public class diatrig4 : MonoBehaviour
     /// Enters the building area, the reverse of diatrig2: switches to camera2 with the hands shown,
     /// hides frog and girl, teleports the player and starts the music.
     /// </summary>
-    private void OnTriggerEnter(Collider ba)
+    private void OnTriggerEnter(Collider other)
     {
 
-        if (ba.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             froghands.gameObject.SetActive(true);

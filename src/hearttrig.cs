@@ -12,19 +12,19 @@ public class hearttrig : MonoBehaviour
     /// <summary>
     /// The particles are shown only while a frog-tagged collider is inside the trigger.
     /// </summary>
-    private void OnTriggerEnter(Collider blaa)
+    private void OnTriggerEnter(Collider other)
     {
 
-        if (blaa.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             heartparticles.SetActive(true);
         }
     }
-    private void OnTriggerExit(Collider blaa)
+    private void OnTriggerExit(Collider other)
     {
 
-        if (blaa.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             heartparticles.SetActive(false);

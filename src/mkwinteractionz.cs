@@ -12,9 +12,9 @@ public class mkwinteractionz : MonoBehaviour
 
     }
 
-    private void OnTriggerEnter(Collider blee)
+    private void OnTriggerEnter(Collider other)
     {
-        if (blee.CompareTag("frog"))
+        if (other.CompareTag("frog"))
         {
             // The integer Random.Range excludes the upper bound, so 0 to 2 picks one of the three
             // woofs evenly.
@@ -39,9 +39,9 @@ public class mkwinteractionz : MonoBehaviour
     /// <summary>
     /// mkw is shown only while a frog-tagged collider stays inside.
     /// </summary>
-    private void OnTriggerExit(Collider blee)
+    private void OnTriggerExit(Collider other)
     {
-        if (blee.CompareTag("frog"))
+        if (other.CompareTag("frog"))
         {
 
             mkw.SetActive(false);

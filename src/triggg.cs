@@ -11,10 +11,10 @@ public class triggg : MonoBehaviour
 
     }
 
-    private void OnTriggerEnter(Collider bleh)
+    private void OnTriggerEnter(Collider other)
     {
 
-        if (bleh.CompareTag("frog"))
+        if (other.CompareTag("frog"))
 
         {
             // playur is off during the move, as in the other teleport triggers, so the new
